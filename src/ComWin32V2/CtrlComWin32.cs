@@ -989,7 +989,7 @@ namespace ComWin32V2
             {
                 retour = accentTraduit.IndexOf(chaine.Substring(site, 1));
                 if (retour != -1)
-                    chaine.Replace(accentTraduit.Substring(retour, 1), accentBrut.Substring(retour, 1));
+                    chaine = chaine.Replace(accentTraduit.Substring(retour, 1), accentBrut.Substring(retour, 1));
             }
             return chaine;
         }
