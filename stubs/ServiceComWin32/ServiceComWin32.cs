@@ -27,10 +27,14 @@ class ServiceComWin32 : IComWin32Service
         BasicHttpBinding liaison = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
         liaison.ReaderQuotas.MaxArrayLength = int.MaxValue;
         liaison.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-        ServiceHost hote = new ServiceHost(new ServiceComWin32(Path.GetFullPath(args[0])));
+        ServiceComWin32 service = new ServiceComWin32(Path.GetFullPath(args[0]));
+        // Un hôte par adresse : sous Mono, un même hôte n'écoute que sur le port de sa première adresse.
         foreach (string adresse in args.Skip(1))
+        {
+            ServiceHost hote = new ServiceHost(service);
             hote.AddServiceEndpoint(typeof(IComWin32Service), liaison, adresse);
-        hote.Open();
+            hote.Open();
+        }
         Console.WriteLine("Service ComWin32 à l'écoute : " + string.Join(" ", args.Skip(1)));
         Thread.Sleep(Timeout.Infinite);
     }
