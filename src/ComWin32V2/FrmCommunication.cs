@@ -23,8 +23,8 @@ namespace ComWin32V2
         private delegate void MessagePorgressionTotale(int pourcentage);
         private DateTime debutInternet;
         private DateTime debutIntranet;
-        private TimeSpan dureeInternet;
-        private TimeSpan dureeIntranet;
+        private TimeSpan dureeInternet = TimeSpan.MaxValue;
+        private TimeSpan dureeIntranet = TimeSpan.MaxValue;
 
         public FrmCommunication(String fichierParaCom, Boolean lancementAuto)
         {

@@ -9,6 +9,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.Threading;
 using ComWin32V2.ServiceComWin32;
 
@@ -27,12 +28,15 @@ class ServiceComWin32 : IComWin32Service
         BasicHttpBinding liaison = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
         liaison.ReaderQuotas.MaxArrayLength = int.MaxValue;
         liaison.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+        // Chaque réponse ferme sa connexion : un client ne garde aucune connexion vers un service arrêté depuis.
+        CustomBinding sansMaintien = new CustomBinding(liaison);
+        sansMaintien.Elements.Find<HttpTransportBindingElement>().KeepAliveEnabled = false;
         ServiceComWin32 service = new ServiceComWin32(Path.GetFullPath(args[0]));
         // Un hôte par adresse : sous Mono, un même hôte n'écoute que sur le port de sa première adresse.
         foreach (string adresse in args.Skip(1))
         {
             ServiceHost hote = new ServiceHost(service);
-            hote.AddServiceEndpoint(typeof(IComWin32Service), liaison, adresse);
+            hote.AddServiceEndpoint(typeof(IComWin32Service), sansMaintien, adresse);
             hote.Open();
         }
         Console.WriteLine("Service ComWin32 à l'écoute : " + string.Join(" ", args.Skip(1)));
@@ -103,7 +107,7 @@ class ServiceComWin32 : IComWin32Service
     public InfoFichierReception ReceptionFTP(ParametresReception request)
     {
         List<parametres> fichiers = new List<parametres>();
-        using (ZipArchive zip = ZipFile.Open(Chemin(request.NomFichierTmp), ZipArchiveMode.Create))
+        using (ZipArchive zip = new ZipArchive(File.Create(Chemin(request.NomFichierTmp)), ZipArchiveMode.Create))
         {
             foreach (parametres element in request.Fichiers)
             {

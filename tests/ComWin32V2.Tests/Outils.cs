@@ -4,8 +4,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -91,6 +93,27 @@ namespace ComWin32V2.Tests
                     ecrivain.Write(texte.GetBytes(" " + string.Concat(tailles.Select((taille, i) => (i < ligne.Length ? ligne[i] : "").PadRight(taille)))));
                 ecrivain.Write((byte)0x1A);
             }
+        }
+
+        /// <summary>
+        /// Fait tourner les messages de la fenêtre jusqu'à ce que la condition soit vraie (30 secondes au plus).
+        /// </summary>
+        public static void Attendre(Func<bool> condition)
+        {
+            if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            DateTime limite = DateTime.Now.AddSeconds(30);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < limite, "Délai dépassé");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public static T Champ<T>(object objet, string nom)
+        {
+            return (T)objet.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objet);
         }
 
         public void Dispose()

@@ -39,7 +39,9 @@ namespace ComWin32V2.Tests
                     new[] { "LED", "demande.on", "DEMANDE%.ON" },
                     new[] { "JOB", "EXTRAIRE %" },
                     new[] { "REC", "TARIFS.TXT", "recu/tarifs.txt", "OK%" },
-                    new[] { "REZ", "CATALOGUE.ZIP", "recu" });
+                    new[] { "REZ", "CATALOGUE.ZIP", "recu" },
+                    new[] { "REC", "NOUVEAUTÚS.TXT" });
+                File.WriteAllText(Path.Combine(station.Service, "QDLS", "DEPART12345", "NOUVEAUTéS.TXT"), "nouveautés");
                 station.DemarrerService(Station.Intranet);
 
                 Messages messages = Lancer("Intranet");
@@ -55,12 +57,55 @@ namespace ComWin32V2.Tests
                 Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), Code("DAT").Substring(0, 10));
                 Assert.Equal("tarifs du jour\n", File.ReadAllText("recu/tarifs.txt"));
                 Assert.Equal("catalogue\n", File.ReadAllText("catalogue.txt"));
+                Assert.Equal("nouveautés", File.ReadAllText("NOUVEAUTéS.TXT"));
                 Assert.Null(Code("ENV"));
                 Assert.Equal("envoi/ventes.txt", Code("VNE"));
                 Assert.Equal("EXTRAIRE %", Code("BOJ"));
                 Assert.Equal("TARIFS.TXT", Code("CER"));
                 Assert.Equal("CATALOGUE.ZIP", Code("ZER"));
                 Assert.Contains("Infos Réception des données terminée.", messages.Lignes);
+            }
+        }
+
+        [Fact]
+        public void UneReceptionInterrompueEstRepriseAuTraitementSuivant()
+        {
+            using (Station station = new Station())
+            {
+                Directory.Delete("recu", true);
+                station.DemarrerService(Station.Intranet);
+                CtrlComWin32 gestion = new CtrlComWin32("param.dbf", new Messages());
+                BackgroundWorker travail = new BackgroundWorker { WorkerReportsProgress = true };
+                Assert.Throws<DirectoryNotFoundException>(() => gestion.LancerConnexion(travail, "Intranet"));
+                Assert.NotNull(gestion.fichierReceptionTmp);
+                Directory.CreateDirectory("recu");
+
+                gestion.LancerConnexion(travail, "Intranet");
+
+                Assert.Equal("tarifs du jour\n", File.ReadAllText("recu/tarifs.txt"));
+                Assert.Equal("catalogue\n", File.ReadAllText("catalogue.txt"));
+                Assert.Null(gestion.fichierReceptionTmp);
+                Assert.Empty(Directory.GetFiles(station.Service, "REC_*"));
+            }
+        }
+
+        [Fact]
+        public void UnCompteFtpRefuseLaisseLesEnvoisAFaire()
+        {
+            using (Station station = new Station())
+            {
+                File.WriteAllText("applic.on", "PROFIL01\nautre\n");
+                station.DemarrerService(Station.Intranet);
+                Messages messages = new Messages();
+
+                Assert.Throws<Exception>(() => new CtrlComWin32("param.dbf", messages).LancerConnexion(new BackgroundWorker { WorkerReportsProgress = true }, "Intranet"));
+
+                Assert.Contains("Erreur L'envoi des fichiers sécurisés a échoué. Fichier présent sur le serveur.", messages.Lignes);
+                Assert.Contains("Compte FTP refusé : PROFIL01", station.Journal);
+                Assert.True(File.Exists("envoi/ventes.txt"));
+                Assert.True(File.Exists("envoi/photos/photo1.txt"));
+                Assert.Equal("envoi/ventes.txt", Code("ENV"));
+                Assert.False(Directory.Exists(Path.Combine(station.Service, "QDLS", "ARRIVEE12345")));
             }
         }
 
