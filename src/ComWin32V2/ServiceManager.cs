@@ -194,8 +194,14 @@ namespace ComWin32V2
             return resultat;
         }
 
+        /// <summary>
+        /// Un appel au service. Le contexte de synchronisation de la fenêtre est mis de côté pendant l'appel : sous Mono, la fin
+        /// d'un appel fait depuis un clic y serait postée, alors que ce même fil l'attend.
+        /// </summary>
         private T Appeler<T>(Func<ComWin32ServiceClient, T> appel)
         {
+            SynchronizationContext contexte = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             ComWin32ServiceClient client = new ComWin32ServiceClient(EndPointNameActif);
             try
             {
@@ -207,6 +213,10 @@ namespace ComWin32V2
             {
                 client.Abort();
                 throw;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(contexte);
             }
         }
     }

@@ -24,6 +24,8 @@ namespace ComWin32V2.Tests
 
         public void Dispose()
         {
+            foreach (Form fenetre in Application.OpenForms.Cast<Form>().ToList())
+                fenetre.Close();
             Preferer(false, "Intranet");
             station.Dispose();
         }
@@ -80,7 +82,7 @@ namespace ComWin32V2.Tests
             Timer minuterie = new Timer { Interval = 100, Enabled = true };
             minuterie.Tick += (sender, e) =>
             {
-                Form boite = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FrmCommunication));
+                Form boite = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
                 if (boite != null)
                 {
                     titre = boite.Text;
@@ -125,7 +127,7 @@ namespace ComWin32V2.Tests
 
             Cliquer(configuration, "btnEnvoiJournaux");
 
-            Assert.Equal("Journaux envoyés au service.", Station.Champ<Label>(configuration, "lblEtat").Text);
+            Assert.True(Station.Champ<Label>(configuration, "lblEtat").Text == "Journaux envoyés au service.", station.Journal);
             using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(station.Service, "local_log_12345.zip")))
                 Assert.Contains("mouchard.txt", zip.Entries.Select(e => e.FullName));
             configuration.Close();
