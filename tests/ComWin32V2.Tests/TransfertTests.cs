@@ -31,10 +31,18 @@ namespace ComWin32V2.Tests
             using (Station station = new Station())
             {
                 File.WriteAllText("demande.on", "EXTRACTION");
+                File.WriteAllText("envoi/urgent.txt", "urgent");
+                File.Move("applic.on", "ftp.par");
+                File.WriteAllLines(Path.Combine(station.Service, "miseajour.txt"), new[] { "99.0", "ComWin32V2_99.zip" });
+                File.WriteAllText(Path.Combine(station.Service, "ComWin32V2_99.zip"), "mise à jour");
                 Station.EcrireTable("param.dbf",
                     new[] { "DOS", "DEPART%", "travail", "ARRIVEE%" },
                     new[] { "CON", "open localhost" },
+                    new[] { "PAR", "ftp.par" },
+                    new[] { "MOU", "mouchard.txt", "Transfert en cours" },
+                    new[] { "ENU", "envoi/urgent.txt", "URGENT%.TXT" },
                     new[] { "ENV", "envoi/ventes.txt", "VENTES%.TXT" },
+                    new[] { "JOC", "INTEGRER %" },
                     new[] { "ENZ", "envoi/photos/*.txt", "PHOTOS%.ZIP" },
                     new[] { "LED", "demande.on", "DEMANDE%.ON" },
                     new[] { "JOB", "EXTRAIRE %" },
@@ -47,13 +55,15 @@ namespace ComWin32V2.Tests
                 Messages messages = Lancer("Intranet");
 
                 string arrivee = Path.Combine(station.Service, "QDLS", "ARRIVEE12345");
+                Assert.Equal("mise à jour", File.ReadAllText(Path.Combine(Station.Programme, "ComWin32V2_99.zip")));
+                Assert.Equal("urgent", File.ReadAllText(Path.Combine(arrivee, "URGENT12345.TXT")));
                 Assert.Equal("ventes du jour\n", File.ReadAllText(Path.Combine(arrivee, "VENTES12345.TXT")));
                 Assert.False(File.Exists("envoi/ventes.txt"));
                 using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(arrivee, "PHOTOS12345.ZIP")))
                     Assert.Equal("photo1.txt", zip.Entries.Single().FullName);
                 Assert.False(File.Exists("envoi/photos/photo1.txt"));
                 Assert.Equal("EXTRACTION", File.ReadAllText(Path.Combine(station.Service, "QDLS", "DEPART12345", "DEMANDE12345.ON")));
-                Assert.Equal("12345 RCMD EXTRAIRE 12345\n", File.ReadAllText(Path.Combine(station.Service, "commandes.txt")));
+                Assert.Equal("12345 RCMD EXTRAIRE 12345\n12345 RCMD INTEGRER 12345\n", File.ReadAllText(Path.Combine(station.Service, "commandes.txt")));
                 Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), Code("DAT").Substring(0, 10));
                 Assert.Equal("tarifs du jour\n", File.ReadAllText("recu/tarifs.txt"));
                 Assert.Equal("catalogue\n", File.ReadAllText("catalogue.txt"));
@@ -61,6 +71,8 @@ namespace ComWin32V2.Tests
                 Assert.Null(Code("ENV"));
                 Assert.Equal("envoi/ventes.txt", Code("VNE"));
                 Assert.Equal("EXTRAIRE %", Code("BOJ"));
+                Assert.Equal("INTEGRER %", Code("COJ"));
+                Assert.False(File.Exists("mouchard.txt"));
                 Assert.Equal("TARIFS.TXT", Code("CER"));
                 Assert.Equal("CATALOGUE.ZIP", Code("ZER"));
                 Assert.Contains("Infos Réception des données terminée.", messages.Lignes);
