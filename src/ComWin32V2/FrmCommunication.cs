@@ -23,6 +23,7 @@ namespace ComWin32V2
         private delegate void MessagePorgressionTotale(int pourcentage);
         private DateTime debutInternet;
         private DateTime debutIntranet;
+        // Un test de lien en échec garde une durée infinie : l'autre, s'il répond, devient le point d'accès préféré.
         private TimeSpan dureeInternet = TimeSpan.MaxValue;
         private TimeSpan dureeIntranet = TimeSpan.MaxValue;
 

@@ -8,6 +8,8 @@ namespace C1.C1Zip
 {
     public class C1ZipFile
     {
+        private string fichier;
+
         public C1ZipFile()
         {
             Entries = new C1ZipEntryCollection(this);
@@ -15,16 +17,14 @@ namespace C1.C1Zip
 
         public C1ZipFile(string fileName) : this()
         {
-            FileName = fileName;
+            fichier = fileName;
         }
-
-        public string FileName { get; private set; }
 
         public C1ZipEntryCollection Entries { get; private set; }
 
         public void Create(string fileName)
         {
-            FileName = fileName;
+            fichier = fileName;
             using (new ZipArchive(File.Create(fileName), ZipArchiveMode.Create))
             {
             }
@@ -32,7 +32,7 @@ namespace C1.C1Zip
 
         internal ZipArchive Ouvrir(ZipArchiveMode mode)
         {
-            return ZipFile.Open(FileName, mode);
+            return ZipFile.Open(fichier, mode);
         }
     }
 

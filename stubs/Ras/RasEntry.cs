@@ -21,8 +21,8 @@ namespace Ras
 
         public string EntryName { get; set; }
         public string LocalPhoneNumber { get; set; }
-        public string DeviceType { get; set; }
-        public string DeviceName { get; set; }
+        internal string DeviceType { get; set; }
+        internal string DeviceName { get; set; }
 
         public static bool Exist(string entryName)
         {

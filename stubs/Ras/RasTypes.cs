@@ -40,7 +40,7 @@ namespace Ras
 
     public class RasErrorEventArgs : EventArgs
     {
-        public RasErrorEventArgs(int errorCode, string errorMessage)
+        internal RasErrorEventArgs(int errorCode, string errorMessage)
         {
             ErrorCode = errorCode;
             ErrorMessage = errorMessage;
