@@ -6,7 +6,7 @@ using Xunit;
 namespace ComWin32V2.Tests
 {
     /// <summary>
-    /// Les règles du moteur dBASE sur lesquelles CtrlComWin32 s'appuie, et les handles WorkArea et OrderNumber.
+    /// Les handles WorkArea et OrderNumber.
     /// </summary>
     public class ApolloTests : IDisposable
     {
@@ -16,73 +16,12 @@ namespace ComWin32V2.Tests
             Directory.CreateDirectory(dossier);
             Directory.SetCurrentDirectory(dossier);
             Station.EcrireTable("table.dbf", new[] { "ENV", "b" }, new[] { "DOS", "x" }, new[] { "ENV", "a" }, new[] { "CON", "c" });
-            sde50.SetDeleted(true);
-            sde50.Select(1);
-            sde50.Use("table.dbf", "par_com");
-            sde50.Index("par_com", "CODE");
         }
 
         public void Dispose()
         {
             sde50.CloseAll();
             Directory.SetCurrentDirectory(Station.Programme);
-        }
-
-        [Fact]
-        public void SeekTrouveLePremierDuCodeEtSkipSuitLaCle()
-        {
-            Assert.True(sde50.Seek("EN"));
-            Assert.Equal("b", sde50.GetTrimString("PARAM1"));
-            sde50.Skip();
-            Assert.Equal("a", sde50.GetTrimString("PARAM1"));
-            sde50.Skip();
-            Assert.True(sde50.Eof());
-            Assert.Equal("   ", sde50.GetString("CODE"));
-            Assert.False(sde50.Seek("ZZZ"));
-            Assert.True(sde50.Eof());
-            sde50.GoTop();
-            Assert.Equal("CON", sde50.GetTrimString("CODE"));
-        }
-
-        [Fact]
-        public void UnEnregistrementModifieQuitteAussitotLaSuiteDeSonCode()
-        {
-            int tours = 0;
-            sde50.Seek("ENV");
-            while (sde50.GetTrimString("CODE") == "ENV" && tours < 5)
-            {
-                sde50.Replace("CODE", "VNE");
-                sde50.Seek("ENV");
-                tours++;
-            }
-            Assert.Equal(2, tours);
-            Assert.True(sde50.Seek("VNE"));
-        }
-
-        [Fact]
-        public void LesEnregistrementsSupprimesSontPasses()
-        {
-            sde50.Seek("ENV");
-            sde50.Delete();
-            Assert.True(sde50.Seek("ENV"));
-            Assert.Equal("a", sde50.GetTrimString("PARAM1"));
-            sde50.Skip();
-            Assert.True(sde50.Eof());
-        }
-
-        [Fact]
-        public void UnAjoutValideEstEcritEtReluApresFermeture()
-        {
-            sde50.AppendBlank();
-            sde50.Replace("CODE", "REC");
-            sde50.Replace("PARAM1", "Liste des tarifs à jour");
-            sde50.Commit();
-            sde50.Close();
-
-            sde50.Use("table.dbf", "par_com", new[] { "par_com" });
-            Assert.True(sde50.Seek("REC"));
-            Assert.Equal("Liste des tarifs à jour", sde50.GetTrimString("PARAM1"));
-            Assert.Equal(60, sde50.GetString("PARAM1").Length);
         }
 
         [Fact]

@@ -108,6 +108,7 @@ namespace ComWin32V2.Tests
                 Station.Champ<CheckBox>(configuration, "chkUtiliserPreference").Checked = true;
                 Station.Champ<RadioButton>(configuration, "rb" + endPoint).Checked = true;
                 Cliquer(configuration, "btnEnregistrer");
+                Settings.Default.Reload();
                 File.Delete(Path.Combine(Station.Programme, "comwin32.log"));
 
                 FrmCommunication fenetre = LancerAuto();
