@@ -158,9 +158,9 @@ namespace ComWin32V2
 
             //suppression des répertoires de travail
             if (Directory.Exists("mes.env"))
-                Directory.Delete("mes.env");
+                Directory.Delete("mes.env", true);
             if (Directory.Exists("mes.rec"))
-                Directory.Delete("mes.rec");
+                Directory.Delete("mes.rec", true);
 
 
 
@@ -322,7 +322,7 @@ namespace ComWin32V2
                                 ProgrammeManager.ExecuterProgramme(fichier, Path.GetDirectoryName(Application.ExecutablePath), false);
                                 break;
                             }
-                            catch { break; }
+                            catch { if (fichier == fichiers.Last()) throw; }
                         }
                     }
                 }
@@ -542,7 +542,7 @@ namespace ComWin32V2
                     {
                         while (Apollo.sde50.GetString("CODE").TrimEnd() == codeEnvoi)
                         {
-                            var retour = parms.FirstOrDefault(x => x.Code == codeEnvoi && convertirNumeroPoste(x.Param1) == (Apollo.sde50.GetString("PARAM1").TrimEnd()));
+                            var retour = parms.FirstOrDefault(x => x.Code == codeEnvoi && convertirNumeroPoste(x.Param1) == convertirNumeroPoste(Apollo.sde50.GetString("PARAM1").TrimEnd()));
                             if (retour.Code != null)
                             {
                                 if (retour.Traiter)
@@ -607,6 +607,8 @@ namespace ComWin32V2
                                             Apollo.sde50.Skip();
 
                                     }
+                                    else
+                                        Apollo.sde50.Skip();
                                 }
                                 else
                                 {
@@ -845,7 +847,6 @@ namespace ComWin32V2
                                         if (File.Exists(donnee.Param2))
                                             File.Delete(donnee.Param2);
                                         File.Move(Path.Combine(DOSSIER_RECEPTION_TEMP, Path.GetFileName(FicLoc)), donnee.Param2);
-                                    }
                                         
                                         // on test si le fichier est un dossier
                                         if (donnee.Code == "REZ" || donnee.Code =="REX")
@@ -865,6 +866,7 @@ namespace ComWin32V2
                                             File.Delete(donnee.Param2);
 
                                         }
+                                    }
                                 }
                             }
                             #endregion
@@ -1168,6 +1170,7 @@ namespace ComWin32V2
             }
             else if (!priseEnCompteLED) // le programme ne continue que s'il y a  un fichier à extraire
             {
+                Apollo.sde50.Close();
                 return true;
             }
             string fichLoc = fichier;

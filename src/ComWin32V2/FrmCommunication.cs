@@ -45,6 +45,7 @@ namespace ComWin32V2
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message + "\r" + ex.StackTrace, "Erreur paramètres");
+                Environment.Exit(0);
 
             }
         }
@@ -308,7 +309,7 @@ namespace ComWin32V2
                 else if (temps < (60*60))
                 {
                     int minutes = Convert.ToInt32(Math.Floor(temps / 60));
-                    int secondes = Convert.ToInt32(temps - (minutes * 60));
+                    int secondes = Convert.ToInt32(Math.Floor(temps - (minutes * 60)));
                     if (minutes == 1)
                     {
                         retour = "1 minute";
@@ -380,7 +381,7 @@ namespace ComWin32V2
             // The icon is hidden and reset to the neutral image, then shown again with the result.
             this.pb_internet.Visible = false;
             this.pb_internet.Image = this.imgJournal.Images["NoActionMod.bmp"];
-            if (e.Result is bool && (bool)e.Result == true)
+            if (e.Error == null && e.Result is bool && (bool)e.Result == true)
             {
                 this.pb_internet.Image = this.imgJournal.Images["OKMod.bmp"];
                 dureeInternet = (DateTime.Now - debutInternet);
@@ -408,7 +409,7 @@ namespace ComWin32V2
         {
             this.pb_intranet.Visible = false;
             this.pb_intranet.Image = this.imgJournal.Images["NoActionMod.bmp"];
-            if (e.Result is bool && (bool)e.Result == true)
+            if (e.Error == null && e.Result is bool && (bool)e.Result == true)
             {
                 dureeIntranet = (DateTime.Now - debutIntranet);
                 this.pb_intranet.Image = this.imgJournal.Images["OKMod.bmp"];

@@ -97,6 +97,27 @@ namespace ComWin32V2.Tests
             Assert.Null(gestion.parametresGlobaux.NumeroPoste);
         }
 
+        /// <summary>
+        /// Le programme lui-même, sur l'affichage des tests : xdotool valide la boîte d'erreur.
+        /// </summary>
+        [Fact]
+        public void UneTableDeParametresAbsenteArreteLeProgramme()
+        {
+            using (Process programme = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Station.Programme, "ComWin32V2.exe") + "\" absente.dbf") { UseShellExecute = false }))
+            {
+                try
+                {
+                    Process.Start("timeout", "30 xdotool search --sync --name ^Erreur windowfocus --sync key Return").WaitForExit();
+                    Assert.True(programme.WaitForExit(10000), "Le programme continue sans ses paramètres");
+                }
+                finally
+                {
+                    if (!programme.HasExited)
+                        programme.Kill();
+                }
+            }
+        }
+
         [Fact]
         public void LePointDAccesChoisiEnConfigurationEstCeluiDesTraitementsSuivants()
         {

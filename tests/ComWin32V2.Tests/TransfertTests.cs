@@ -31,7 +31,9 @@ namespace ComWin32V2.Tests
             using (Station station = new Station())
             {
                 File.WriteAllText("demande.on", "EXTRACTION");
-                File.WriteAllText("envoi/urgent.txt", "urgent");
+                File.WriteAllText("envoi/urgent12345.txt", "urgent");
+                Directory.CreateDirectory("mes.env");
+                File.WriteAllText("mes.env/ancien.txt", "");
                 File.Move("applic.on", "ftp.par");
                 File.WriteAllLines(Path.Combine(station.Service, "miseajour.txt"), new[] { "99.0", "ComWin32V2_99.zip" });
                 File.WriteAllText(Path.Combine(station.Service, "ComWin32V2_99.zip"), "mise à jour");
@@ -40,7 +42,7 @@ namespace ComWin32V2.Tests
                     new[] { "CON", "open localhost" },
                     new[] { "PAR", "ftp.par" },
                     new[] { "MOU", "mouchard.txt", "Transfert en cours" },
-                    new[] { "ENU", "envoi/urgent.txt", "URGENT%.TXT" },
+                    new[] { "ENU", "envoi/urgent%.txt", "URGENT%.TXT" },
                     new[] { "ENV", "envoi/ventes.txt", "VENTES%.TXT" },
                     new[] { "JOC", "INTEGRER %" },
                     new[] { "ENZ", "envoi/photos/*.txt", "PHOTOS%.ZIP" },
@@ -56,7 +58,9 @@ namespace ComWin32V2.Tests
 
                 string arrivee = Path.Combine(station.Service, "QDLS", "ARRIVEE12345");
                 Assert.Equal("mise à jour", File.ReadAllText(Path.Combine(Station.Programme, "ComWin32V2_99.zip")));
+                Assert.False(Directory.Exists("mes.env"));
                 Assert.Equal("urgent", File.ReadAllText(Path.Combine(arrivee, "URGENT12345.TXT")));
+                Assert.False(File.Exists("envoi/urgent12345.txt"));
                 Assert.Equal("ventes du jour\n", File.ReadAllText(Path.Combine(arrivee, "VENTES12345.TXT")));
                 Assert.False(File.Exists("envoi/ventes.txt"));
                 using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(arrivee, "PHOTOS12345.ZIP")))
