@@ -144,9 +144,9 @@ class ServiceComWin32 : IComWin32Service
         File.Delete(Chemin(nomFichierTmp + ".lst"));
     }
 
-    public bool ExisteFichier(ParametresExisteFichier existeFichier1)
+    public bool ExisteFichier(ParametresExisteFichier fichier)
     {
-        return File.Exists(Distant(existeFichier1, existeFichier1.NomFichier));
+        return File.Exists(Distant(fichier, fichier.NomFichier));
     }
 
     public long TailleFichier(ParametresExisteFichier fichier)
